@@ -40,6 +40,16 @@ public class PauseMenu_Parking : MonoBehaviour {
 
 	internal void PauseOrResumeGame()
 	{
+		if(Time.timeScale>0f)
+		{
+			Time.timeScale=0f;
+			AudioListener.volume = 0;
+		}
+		else if(mbAllowResume)
+		{
+			Time.timeScale=1f;
+			AudioListener.volume = 1;
+		}
 	}
 
 	/// <summary>

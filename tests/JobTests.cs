@@ -378,6 +378,36 @@ public class JobTests
 	}
 
 	[Fact]
+	public void EscapePausesAndResumesOnlyWhileResumeIsAllowed()
+	{
+		var font = new Font();
+		var go = new GameObject();
+		go.SetActive(false);
+		var pause = go.AddComponent<PauseMenu_Parking>();
+		Set(pause, "mFontPauseMenuFont", font);
+		go.SetActive(true);
+		Time.timeScale = AudioListener.volume = 0;
+		Engine.Frame(.1f);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Same(font, GUI.skin.box.font);
+		Assert.Same(font, GUI.skin.button.font);
+		Engine.Press("escape");
+		Engine.Frame(.1f);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(0, AudioListener.volume);
+		Engine.Press("escape");
+		Engine.Frame(.1f);
+		Assert.Equal(1, Time.timeScale);
+		Assert.Equal(1, AudioListener.volume);
+		pause.mbAllowResume = false;
+		Engine.Press("escape");
+		Engine.Frame(.1f);
+		Engine.Press("escape");
+		Engine.Frame(.1f);
+		Assert.Equal(0, Time.timeScale);
+	}
+
+	[Fact]
 	public void PersistentFindsOrCreatesItsInstanceAndASecondDestroysItself()
 	{
 		var canvas = new GameObject().AddComponent<Canvas>();
