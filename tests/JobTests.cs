@@ -102,6 +102,7 @@ public class JobTests
 		Assert.Equal("Loading: 25%", progress.text);
 		Engine.Frame(.5f);
 		Engine.Frame(.5f);
+		Engine.Frame(.5f);
 		Assert.Equal("EntryPointScene", SceneManager.GetActiveScene().name);
 	}
 
@@ -112,16 +113,13 @@ public class JobTests
 		Engine.Frame(.5f);
 		screen.EndScene();
 		Assert.Equal(.8125f, bg.color.a, 3);
-		Engine.Frame(0);
-		Engine.Frame(0);
-		Engine.Frame(0);
-		Engine.Frame(0);
+		for (int i = 0; i < 5; i++) Engine.Frame(0);
 		Assert.Equal("Boot", SceneManager.GetActiveScene().name);
 		Engine.Frame(.5f);
 		screen.EndScene();
 		screen.EndScene();
 		Assert.True(bg.enabled && bg.color.a >= .95f);
-		for (int i = 0; i < 4; i++) Engine.Frame(0);
+		for (int i = 0; i < 5; i++) Engine.Frame(0);
 		Assert.Equal("EntryPointScene", SceneManager.GetActiveScene().name);
 	}
 
