@@ -106,8 +106,11 @@ static class Program
 		Engine.Frame(2.5f);
 		Console.WriteLine("drive into the obstacle");
 		obstacle.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
-		Console.WriteLine("hit wall 0");
-		park.WallHit(0);
+		for (int i = 0; i < 5; i++)
+		{
+			Console.WriteLine("hit wall " + i);
+			park.WallHit(i);
+		}
 		for (int i = 0; i < 2; i++)
 		{
 			Engine.Press("escape");

@@ -83,8 +83,8 @@ public class LoadingScreen : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Must be called every frame until black; each call moves only one step and loads at 0.95
-	/// alpha.
+	/// Must be called every frame until black; each call moves only one step and loads once at
+	/// 0.95 alpha.
 	/// </summary>
 	public void EndScene()
 	{
@@ -95,7 +95,7 @@ public class LoadingScreen : MonoBehaviour {
 		FadeToBlack();
 		
 		// If the screen is almost black...
-		if(texture.color.a >= 0.95f)
+		if(texture.color.a >= 0.95f && !mbIsLevelLoading)
 		{	
 			LoadLevels();
 		}
@@ -103,6 +103,7 @@ public class LoadingScreen : MonoBehaviour {
 
 	void LoadLevels()
 	{
+		mbIsLevelLoading=true;
 		mobjAsyncSceneLoader=SceneManager.LoadSceneAsync("EntryPointScene");
 	}
 }

@@ -41,7 +41,7 @@ public class ParkController : MonoBehaviour
 
     bool IsMissionComplete()
     {
-        // Only slot 0 decides completion.
-        return mbMissionCompleteStatus[0];
+        // Every wall must have been hit.
+        return System.Array.TrueForAll(mbMissionCompleteStatus, _bStatus => _bStatus);
     }
 }

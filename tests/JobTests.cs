@@ -110,6 +110,8 @@ public class JobTests
 	public void EndSceneFadesToBlackAndLoadsTheEntrySceneAtNinetyFivePercent()
 	{
 		var screen = LoadingScene(out var bg, out _);
+		int loads = 0;
+		SceneManager.sceneLoaded += (_, _) => loads++;
 		Engine.Frame(.5f);
 		screen.EndScene();
 		Assert.Equal(.8125f, bg.color.a, 3);
@@ -119,8 +121,9 @@ public class JobTests
 		screen.EndScene();
 		screen.EndScene();
 		Assert.True(bg.enabled && bg.color.a >= .95f);
-		for (int i = 0; i < 5; i++) Engine.Frame(0);
+		for (int i = 0; i < 10; i++) { Engine.Frame(0); if (screen) screen.EndScene(); }
 		Assert.Equal("EntryPointScene", SceneManager.GetActiveScene().name);
+		Assert.Equal(1, loads);
 	}
 
 	[Fact]
@@ -363,14 +366,14 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ParkingSlotZeroCompletesTheMissionOnce()
+	public void ParkingCompletesTheMissionOnceWhenAllFiveWallsAreHit()
 	{
 		Hubs();
 		var done = Count(ref ActionContainer.mobjMissionDone);
 		var park = new GameObject().AddComponent<ParkController>();
-		park.WallHit(1);
+		for (int i = 0; i < 4; i++) park.WallHit(i);
 		Assert.Equal(0, done());
-		park.WallHit(0);
+		park.WallHit(4);
 		park.WallHit(0);
 		Assert.Equal(1, done());
 	}
