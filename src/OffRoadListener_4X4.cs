@@ -49,12 +49,12 @@ public class OffRoadListener_4X4 : MonoBehaviour {
         Debug.Log("obstacle hit offroad listener");
 	}
 
-	bool IsPlayerCollider(Collider _objCOll)
+	bool IsPlayerCollider(Collider _objCollider)
 	{
 		// Player, Road, Box and Mission tags are treated as harmless.
-		return _objCOll.gameObject.CompareTag("Player")||
-			_objCOll.gameObject.CompareTag("Road")||
-				_objCOll.gameObject.CompareTag("Box")||
-                    _objCOll.gameObject.CompareTag("Mission") ? true : false;
+		return _objCollider.gameObject.CompareTag("Player")||
+			_objCollider.gameObject.CompareTag("Road")||
+				_objCollider.gameObject.CompareTag("Box")||
+                    _objCollider.gameObject.CompareTag("Mission");
 	}
 }

@@ -40,7 +40,7 @@ public class ReliveCars : MonoBehaviour
     void InitializeVar()
     {
         // Activates every car found, but FindObjectsOfType only sees cars already active.
-        RCCCarControllerV2[] carList = (RCCCarControllerV2[])FindObjectsOfType<RCCCarControllerV2>();
+        RCCCarControllerV2[] carList = FindObjectsOfType<RCCCarControllerV2>();
         mobjCars = new GameObject[carList.Length];
         for (int i = 0; i < carList.Length; i++)
         {
