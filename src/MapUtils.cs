@@ -187,7 +187,7 @@ public class MapUtils : MonoBehaviour {
 		var map = GetComponent<bl_MiniMap>();
 		if (target && map)
 		{
-			GetComponent<bl_MiniMap>().m_Target = target;
+			map.m_Target = target;
 		}
 	}
 }
