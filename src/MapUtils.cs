@@ -119,7 +119,7 @@ public class MapUtils : MonoBehaviour {
 	void SetMapUIRoot(GameObject objActive)
 	{
 		// Holds at most two buttons; a third match overwrites slot 1.
-		Transform[] objTemp=new Transform[2];
+		Transform[] objItemButtons=new Transform[2];
 
 		for(int i=0; i<mobjMapLeft.transform.childCount; i++)
 		{
@@ -127,13 +127,13 @@ public class MapUtils : MonoBehaviour {
 
 			if(objT.name.Contains("Item[Button](Clone)"))
 			{
-				if(objTemp[0]==null)
+				if(objItemButtons[0]==null)
 				{
-					objTemp[0]=objT;
+					objItemButtons[0]=objT;
 				}
 				else
 				{
-					objTemp[1]=objT;
+					objItemButtons[1]=objT;
 				}
 			}
 		}
@@ -144,13 +144,13 @@ public class MapUtils : MonoBehaviour {
 			
 			if(objT.name.Contains("Item[Button](Clone)"))
 			{
-				if(objTemp[0]==null)
+				if(objItemButtons[0]==null)
 				{
-					objTemp[0]=objT;
+					objItemButtons[0]=objT;
 				}
 				else
 				{
-					objTemp[1]=objT;
+					objItemButtons[1]=objT;
 				}
 			}
 		}
@@ -160,20 +160,20 @@ public class MapUtils : MonoBehaviour {
 		// filled.
 		if(objActive.name==mobjMapLeft.name && mobjMapRight.transform.FindChild("Item[Button](Clone)")!=null)
 		{
-			for(int i=0; i<objTemp.Length; i++)
+			for(int i=0; i<objItemButtons.Length; i++)
 			{
-				objTemp[i].SetParent(mobjMapLeft.transform);
-				objTemp[i].GetComponent<CanvasGroup>().alpha=1;
-				objTemp[i].SetAsLastSibling();
+				objItemButtons[i].SetParent(mobjMapLeft.transform);
+				objItemButtons[i].GetComponent<CanvasGroup>().alpha=1;
+				objItemButtons[i].SetAsLastSibling();
 			}
 		}
 		else if(objActive.name==mobjMapRight.name && mobjMapLeft.transform.FindChild("Item[Button](Clone)")!=null)
 		{
-			for(int i=0; i<objTemp.Length; i++)
+			for(int i=0; i<objItemButtons.Length; i++)
 			{
-				objTemp[i].SetParent(mobjMapRight.transform);
-				objTemp[i].GetComponent<CanvasGroup>().alpha=1;
-				objTemp[i].SetAsLastSibling();
+				objItemButtons[i].SetParent(mobjMapRight.transform);
+				objItemButtons[i].GetComponent<CanvasGroup>().alpha=1;
+				objItemButtons[i].SetAsLastSibling();
 			}
 		}
 	}
