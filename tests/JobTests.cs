@@ -111,7 +111,8 @@ public class JobTests
 	{
 		var screen = LoadingScene(out var bg, out _);
 		int loads = 0;
-		SceneManager.sceneLoaded += (_, _) => loads++;
+		Action<Scene, LoadSceneMode> countLoad = (_, _) => loads++;
+		SceneManager.sceneLoaded += countLoad;
 		Engine.Frame(.5f);
 		screen.EndScene();
 		Assert.Equal(.8125f, bg.color.a, 3);
@@ -123,6 +124,7 @@ public class JobTests
 		Assert.True(bg.enabled && bg.color.a >= .95f);
 		for (int i = 0; i < 10; i++) { Engine.Frame(0); if (screen) screen.EndScene(); }
 		Assert.Equal("EntryPointScene", SceneManager.GetActiveScene().name);
+		SceneManager.sceneLoaded -= countLoad;
 		Assert.Equal(1, loads);
 	}
 
